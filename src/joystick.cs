@@ -14,7 +14,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
         }
@@ -23,7 +23,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             joystick.Unacquire();
@@ -33,7 +33,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             foreach (DeviceObjectInstance instance in joystick.GetObjects())
@@ -50,7 +50,7 @@ namespace SB_Joystick
             bool pressed;
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -71,7 +71,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -85,7 +85,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -99,7 +99,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -111,7 +111,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -123,7 +123,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -135,7 +135,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -147,7 +147,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -159,7 +159,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -171,7 +171,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -183,7 +183,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -195,7 +195,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -207,7 +207,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -219,7 +219,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -231,7 +231,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -243,7 +243,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -255,7 +255,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -267,7 +267,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -279,7 +279,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -291,7 +291,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -303,7 +303,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -315,7 +315,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -327,7 +327,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -339,7 +339,7 @@ namespace SB_Joystick
         {
             List<DeviceInstance> ts5 = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
             joystick.Acquire();
             SetAxisRange();
@@ -353,7 +353,7 @@ namespace SB_Joystick
             {
                 List<DeviceInstance> ts5 = new List<DeviceInstance>();
                 DirectInput input = new DirectInput();
-                ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+                ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
                 SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
                 joystick.Acquire();
                 SetAxisRange();
@@ -368,7 +368,7 @@ namespace SB_Joystick
             {
                 List<DeviceInstance> ts5 = new List<DeviceInstance>();
                 DirectInput input = new DirectInput();
-                ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+                ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
                 SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
                 joystick.Acquire();
                 SetAxisRange();
@@ -383,7 +383,7 @@ namespace SB_Joystick
             {
                 List<DeviceInstance> ts5 = new List<DeviceInstance>();
                 DirectInput input = new DirectInput();
-                ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+                ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
                 SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
                 joystick.Acquire();
                 SetAxisRange();
@@ -400,7 +400,7 @@ namespace SB_Joystick
             {
                 List<DeviceInstance> ts5 = new List<DeviceInstance>();
                 DirectInput input = new DirectInput();
-                ts5.AddRange(input.GetDevices(DeviceClass.GameControl, DeviceEnumerationFlags.AttachedOnly));
+                ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
                 SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
                 joystick.Acquire();
                 SetAxisRange();

@@ -14,7 +14,7 @@ namespace SB_Joystick
         /// <summary>
         /// Represents the Joystick.
         /// </summary>
-        private static Joystick m_joystickDevice;
+        private static SlimDX.DirectInput.Joystick m_joystickDevice;
         /// <summary>
         /// Enables access to a Joystick found by the underlying framework.
         /// </summary>
@@ -41,7 +41,7 @@ namespace SB_Joystick
             DirectInput directInput = new DirectInput();
             
             gamepadGuid.AddRange(directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            Joystick gamepadDevice = new Joystick(directInput, gamepadGuid[0].InstanceGuid);
+            SlimDX.DirectInput.Joystick gamepadDevice = new SlimDX.DirectInput.Joystick(directInput, gamepadGuid[0].InstanceGuid);
 
             // Acquire the GamePad for use in my application
             gamepadDevice.Acquire();
@@ -58,7 +58,7 @@ namespace SB_Joystick
             DirectInput directInput = new DirectInput();
 
             gamepadGuid.AddRange(directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            Joystick gamepadDevice = new Joystick(directInput, gamepadGuid[0].InstanceGuid);
+            SlimDX.DirectInput.Joystick gamepadDevice = new SlimDX.DirectInput.Joystick(directInput, gamepadGuid[0].InstanceGuid);
 
             // Acquire the GamePad for use in my application
             gamepadDevice.Acquire();
