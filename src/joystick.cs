@@ -29,13 +29,8 @@ namespace SB_Joystick
             joystick.Unacquire();
         }
 
-        static void SetAxisRange()
+        static void SetAxisRange(SlimDX.DirectInput.Joystick joystick)
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
-            DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
-            joystick.Acquire();
             foreach (DeviceObjectInstance instance in joystick.GetObjects())
             {
                 if ((instance.ObjectType & ObjectDeviceType.Axis) != 0)
@@ -52,8 +47,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             joystick.Unacquire();
             if (js.GetButtons().ToArray()[Index])
@@ -73,8 +68,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             int[] sliders = js.GetSliders();
             UnacquireFirst();
@@ -87,12 +82,12 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             int[] povs = js.GetPointOfViewControllers();
             UnacquireFirst();
-            return povs[Index] / 100;
+            return povs[Index] == -1 ? -1 : povs[Index] / 100;
         }
 
         public static int GetX()
@@ -101,8 +96,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.X;
@@ -113,8 +108,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.Y;
@@ -125,8 +120,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.Z;
@@ -137,8 +132,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.RotationX;
@@ -149,8 +144,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.RotationY;
@@ -161,8 +156,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.RotationZ;
@@ -173,8 +168,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.TorqueX;
@@ -185,8 +180,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.TorqueY;
@@ -197,8 +192,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.TorqueZ;
@@ -209,8 +204,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.ForceX;
@@ -221,8 +216,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.ForceY;
@@ -233,8 +228,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.ForceZ;
@@ -245,8 +240,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AccelerationX;
@@ -257,8 +252,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AccelerationY;
@@ -269,8 +264,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AccelerationZ;
@@ -281,8 +276,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AngularAccelerationX;
@@ -293,8 +288,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AngularAccelerationY;
@@ -305,8 +300,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AngularAccelerationZ;
@@ -317,8 +312,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AngularVelocityX;
@@ -329,8 +324,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AngularVelocityY;
@@ -341,8 +336,8 @@ namespace SB_Joystick
             DirectInput input = new DirectInput();
             ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            SetAxisRange(joystick);
             joystick.Acquire();
-            SetAxisRange();
             js = joystick.GetCurrentState();
             UnacquireFirst();
             return js.AngularVelocityZ;
@@ -355,8 +350,8 @@ namespace SB_Joystick
                 DirectInput input = new DirectInput();
                 ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
                 SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+                SetAxisRange(joystick);
                 joystick.Acquire();
-                SetAxisRange();
                 UnacquireFirst();
                 return joystick.Capabilities.PovCount;
             }
@@ -370,8 +365,8 @@ namespace SB_Joystick
                 DirectInput input = new DirectInput();
                 ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
                 SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+                SetAxisRange(joystick);
                 joystick.Acquire();
-                SetAxisRange();
                 UnacquireFirst();
                 return joystick.Capabilities.AxesCount;
             }
@@ -385,8 +380,8 @@ namespace SB_Joystick
                 DirectInput input = new DirectInput();
                 ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
                 SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+                SetAxisRange(joystick);
                 joystick.Acquire();
-                SetAxisRange();
                 js = joystick.GetCurrentState();
                 joystick.Unacquire();
                 UnacquireFirst();
@@ -402,8 +397,8 @@ namespace SB_Joystick
                 DirectInput input = new DirectInput();
                 ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
                 SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+                SetAxisRange(joystick);
                 joystick.Acquire();
-                SetAxisRange();
                 UnacquireFirst();
                 return joystick.Capabilities.FirmwareRevision.ToString();
             }

@@ -64,12 +64,12 @@ namespace SlimDX.DirectInput
         }
     }
 
-    public class Joystick
+    public class Joystick : IDisposable
     {
         /// <summary>
-        /// The axis range of each controller, by its device file, the same for every handle on it.
+        /// The axis range of this handle, DirectInput's default 0..65535 until one is set.
         /// </summary>
-        private static readonly Dictionary<string, int[]> s_ranges = new Dictionary<string, int[]>();
+        private int[] m_range = { 0, 65535 };
         private bool m_acquired;
 
         public Joystick(DirectInput directInput, Guid instanceGuid)
@@ -82,6 +82,11 @@ namespace SlimDX.DirectInput
         }
 
         public void Unacquire()
+        {
+            m_acquired = false;
+        }
+
+        public void Dispose()
         {
             m_acquired = false;
         }
@@ -114,7 +119,7 @@ namespace SlimDX.DirectInput
 
         public ObjectProperties GetObjectPropertiesById(int objectId)
         {
-            return new ObjectProperties();
+            return new ObjectProperties(this);
         }
 
         /// <summary>
@@ -142,20 +147,22 @@ namespace SlimDX.DirectInput
             }
         }
 
-        internal static void SetRange(int minimum, int maximum)
+        /// <summary>
+        /// Sets the range of every axis; like DirectInput, it refuses while the handle is acquired.
+        /// </summary>
+        internal void SetRange(int minimum, int maximum)
         {
-            s_ranges[DeviceFile] = new[] { minimum, maximum };
+            if (m_acquired)
+                throw new InvalidOperationException("The device is acquired.");
+            m_range = new[] { minimum, maximum };
         }
 
         /// <summary>
-        /// Maps a raw position onto the controller's range, DirectInput's default 0..65535 until one is set.
+        /// Maps a raw position onto this handle's range.
         /// </summary>
-        private static int Scale(int raw)
+        private int Scale(int raw)
         {
-            int[] range;
-            if (!s_ranges.TryGetValue(DeviceFile, out range))
-                range = new[] { 0, 65535 };
-            return range[0] + (int)(((long)raw * (range[1] - range[0]) + 32767) / 65535);
+            return m_range[0] + (int)(((long)raw * (m_range[1] - m_range[0]) + 32767) / 65535);
         }
 
         /// <summary>
@@ -182,9 +189,16 @@ namespace SlimDX.DirectInput
 
     public class ObjectProperties
     {
+        private readonly Joystick m_joystick;
+
+        internal ObjectProperties(Joystick joystick)
+        {
+            m_joystick = joystick;
+        }
+
         public void SetRange(int lowerRange, int upperRange)
         {
-            Joystick.SetRange(lowerRange, upperRange);
+            m_joystick.SetRange(lowerRange, upperRange);
         }
     }
 

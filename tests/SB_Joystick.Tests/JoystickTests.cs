@@ -41,6 +41,7 @@ namespace SB_Joystick.Tests
             JoystickForSmallBasicAdvanced.Acquire();
             Assert.Equal(new[] { "-1000", "1000", "1000" }, Text(JoystickForSmallBasicAdvanced.GetX(), JoystickForSmallBasicAdvanced.GetY(), JoystickForSmallBasicAdvanced.GetSlider(0)));
             JoystickForSmallBasicAdvanced.Unacquire();
+            Assert.Throws<InvalidOperationException>(() => JoystickForSmallBasicAdvanced.GetX());
         }
 
         [Fact]
@@ -96,11 +97,11 @@ namespace SB_Joystick.Tests
         }
 
         [Fact]
-        public void PointOfViewHatInDegrees()
+        public void PointOfViewHatInDegreesAndMinusOneWhenCentred()
         {
-            Attach("PointOfViewControllers=27000,9000");
+            Attach("PointOfViewControllers=27000,-1");
             JoystickForSmallBasicAdvanced.Acquire();
-            Assert.Equal(new[] { "270", "90", "270", "90", "270", "90" }, Text(JoystickForSmallBasicAdvanced.GetPOV(0), JoystickForSmallBasicAdvanced.GetPOV(1),
+            Assert.Equal(new[] { "270", "-1", "270", "-1", "270", "-1" }, Text(JoystickForSmallBasicAdvanced.GetPOV(0), JoystickForSmallBasicAdvanced.GetPOV(1),
                 JoystickForSmallBasic.GetPOV(0), JoystickForSmallBasic.GetPOV(1), Joystick.GetPOV(0), Joystick.GetPOV(1)));
         }
 

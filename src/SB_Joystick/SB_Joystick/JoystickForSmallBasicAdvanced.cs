@@ -25,11 +25,10 @@ namespace SB_Joystick
             
             gamepadGuid.AddRange(directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
             m_joystickDevice = new SlimDX.DirectInput.Joystick(directInput, gamepadGuid[0].InstanceGuid);
+            SetAxisRange();
 
             // Acquire the GamePad for use in my application
             m_joystickDevice.Acquire();
-
-            SetAxisRange();
         }   
         /// <summary>
         /// Unacquires, the already acquired Device. 
@@ -37,15 +36,8 @@ namespace SB_Joystick
         /// </summary>
         public static void Unacquire()
         {
-            List<DeviceInstance> gamepadGuid = new List<DeviceInstance>();
-            DirectInput directInput = new DirectInput();
-            
-            gamepadGuid.AddRange(directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick gamepadDevice = new SlimDX.DirectInput.Joystick(directInput, gamepadGuid[0].InstanceGuid);
-
-            // Acquire the GamePad for use in my application
-            gamepadDevice.Acquire();
-            gamepadDevice.Unacquire();
+            m_joystickDevice.Unacquire();
+            m_joystickDevice.Dispose();
         }
         #region Private Methods
 
@@ -54,21 +46,13 @@ namespace SB_Joystick
         /// </summary>
         private static void SetAxisRange()
         {
-            List<DeviceInstance> gamepadGuid = new List<DeviceInstance>();
-            DirectInput directInput = new DirectInput();
-
-            gamepadGuid.AddRange(directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick gamepadDevice = new SlimDX.DirectInput.Joystick(directInput, gamepadGuid[0].InstanceGuid);
-
-            // Acquire the GamePad for use in my application
-            gamepadDevice.Acquire();
-            foreach (DeviceObjectInstance doi in gamepadDevice.GetObjects())
+            foreach (DeviceObjectInstance doi in m_joystickDevice.GetObjects())
             {
                 // Check if the Device Object is an Axis
                 if((doi.ObjectType & ObjectDeviceType.Axis) != 0)
                 {
                     // Set the Range of the Axis to 1000 (+/-)
-                    gamepadDevice.GetObjectPropertiesById((int)doi.ObjectType).SetRange(-1000, 1000);
+                    m_joystickDevice.GetObjectPropertiesById((int)doi.ObjectType).SetRange(-1000, 1000);
                 }
             }
         }
@@ -110,7 +94,7 @@ namespace SB_Joystick
             js = m_joystickDevice.GetCurrentState();
 
             int[] pov = js.GetPointOfViewControllers();
-            return (pov[Index] / 100);
+            return (pov[Index] == -1 ? -1 : pov[Index] / 100);
         }
         /// <summary>
         /// Gets current X position of the joystick.
