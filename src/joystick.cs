@@ -12,19 +12,19 @@ namespace SB_Joystick
 
         static void AcquireFirst()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             joystick.Acquire();
         }
 
         static void UnacquireFirst()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             joystick.Acquire();
             joystick.Unacquire();
         }
@@ -43,10 +43,10 @@ namespace SB_Joystick
         public static bool GetButton(Primitive Index)
         {
             bool pressed;
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -64,10 +64,10 @@ namespace SB_Joystick
 
         public static int GetSlider(Primitive Index)
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -78,10 +78,10 @@ namespace SB_Joystick
 
         public static int GetPOV(Primitive Index)
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -92,10 +92,10 @@ namespace SB_Joystick
 
         public static int GetX()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -104,10 +104,10 @@ namespace SB_Joystick
         }
         public static int GetY()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -116,10 +116,10 @@ namespace SB_Joystick
         }
         public static int GetZ()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -128,10 +128,10 @@ namespace SB_Joystick
         }
         public static int GetXRot()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -140,10 +140,10 @@ namespace SB_Joystick
         }
         public static int GetYRot()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -152,10 +152,10 @@ namespace SB_Joystick
         }
         public static int GetZRot()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -164,10 +164,10 @@ namespace SB_Joystick
         }
         public static int GetXTorque()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -176,10 +176,10 @@ namespace SB_Joystick
         }
         public static int GetYTorque()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -188,10 +188,10 @@ namespace SB_Joystick
         }
         public static int GetZTorque()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -200,10 +200,10 @@ namespace SB_Joystick
         }
         public static int GetXForce()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -212,10 +212,10 @@ namespace SB_Joystick
         }
         public static int GetYForce()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -224,10 +224,10 @@ namespace SB_Joystick
         }
         public static int GetZForce()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -236,10 +236,10 @@ namespace SB_Joystick
         }
         public static int GetXAcceleration()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -248,10 +248,10 @@ namespace SB_Joystick
         }
         public static int GetYAcceleration()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -260,10 +260,10 @@ namespace SB_Joystick
         }
         public static int GetZAcceleration()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -272,10 +272,10 @@ namespace SB_Joystick
         }
         public static int GetXAngularAcceleration()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -284,10 +284,10 @@ namespace SB_Joystick
         }
         public static int GetYAngularAcceleration()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -296,10 +296,10 @@ namespace SB_Joystick
         }
         public static int GetZAngularAcceleration()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -308,10 +308,10 @@ namespace SB_Joystick
         }
         public static int GetXAngularVelocity()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -320,10 +320,10 @@ namespace SB_Joystick
         }
         public static int GetYAngularVelocity()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -332,10 +332,10 @@ namespace SB_Joystick
         }
         public static int GetZAngularVelocity()
         {
-            List<DeviceInstance> ts5 = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput input = new DirectInput();
-            ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+            gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
             SetAxisRange(joystick);
             joystick.Acquire();
             js = joystick.GetCurrentState();
@@ -346,10 +346,10 @@ namespace SB_Joystick
         {
             get
             {
-                List<DeviceInstance> ts5 = new List<DeviceInstance>();
+                List<DeviceInstance> gamepads = new List<DeviceInstance>();
                 DirectInput input = new DirectInput();
-                ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-                SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+                gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+                SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
                 SetAxisRange(joystick);
                 joystick.Acquire();
                 UnacquireFirst();
@@ -361,10 +361,10 @@ namespace SB_Joystick
         {
             get
             {
-                List<DeviceInstance> ts5 = new List<DeviceInstance>();
+                List<DeviceInstance> gamepads = new List<DeviceInstance>();
                 DirectInput input = new DirectInput();
-                ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-                SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+                gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+                SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
                 SetAxisRange(joystick);
                 joystick.Acquire();
                 UnacquireFirst();
@@ -376,10 +376,10 @@ namespace SB_Joystick
         {
             get
             {
-                List<DeviceInstance> ts5 = new List<DeviceInstance>();
+                List<DeviceInstance> gamepads = new List<DeviceInstance>();
                 DirectInput input = new DirectInput();
-                ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-                SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+                gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+                SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
                 SetAxisRange(joystick);
                 joystick.Acquire();
                 js = joystick.GetCurrentState();
@@ -393,10 +393,10 @@ namespace SB_Joystick
         {
             get
             {
-                List<DeviceInstance> ts5 = new List<DeviceInstance>();
+                List<DeviceInstance> gamepads = new List<DeviceInstance>();
                 DirectInput input = new DirectInput();
-                ts5.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-                SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, ts5[0].InstanceGuid);
+                gamepads.AddRange(input.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+                SlimDX.DirectInput.Joystick joystick = new SlimDX.DirectInput.Joystick(input, gamepads[0].InstanceGuid);
                 SetAxisRange(joystick);
                 joystick.Acquire();
                 UnacquireFirst();

@@ -20,11 +20,11 @@ namespace SB_Joystick
         /// </summary>
         public static void Acquire()
         {
-            List<DeviceInstance> gamepadGuid = new List<DeviceInstance>();
+            List<DeviceInstance> gamepads = new List<DeviceInstance>();
             DirectInput directInput = new DirectInput();
             
-            gamepadGuid.AddRange(directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
-            m_joystickDevice = new SlimDX.DirectInput.Joystick(directInput, gamepadGuid[0].InstanceGuid);
+            gamepads.AddRange(directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly));
+            m_joystickDevice = new SlimDX.DirectInput.Joystick(directInput, gamepads[0].InstanceGuid);
             SetAxisRange();
 
             // Acquire the GamePad for use in my application
