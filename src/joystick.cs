@@ -35,7 +35,7 @@ namespace SB_Joystick
             {
                 if ((instance.ObjectType & ObjectDeviceType.Axis) != 0)
                 {
-                    joystick.GetObjectPropertiesById((int)instance.ObjectType).SetRange(-1000, 0x3e8);
+                    joystick.GetObjectPropertiesById((int)instance.ObjectType).SetRange(-1000, 1000);
                 }
             }
         }
