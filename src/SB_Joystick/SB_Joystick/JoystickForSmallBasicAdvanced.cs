@@ -46,13 +46,13 @@ namespace SB_Joystick
         /// </summary>
         private static void SetAxisRange()
         {
-            foreach (DeviceObjectInstance doi in m_joystickDevice.GetObjects())
+            foreach (DeviceObjectInstance instance in m_joystickDevice.GetObjects())
             {
                 // Check if the Device Object is an Axis
-                if((doi.ObjectType & ObjectDeviceType.Axis) != 0)
+                if((instance.ObjectType & ObjectDeviceType.Axis) != 0)
                 {
                     // Set the Range of the Axis to 1000 (+/-)
-                    m_joystickDevice.GetObjectPropertiesById((int)doi.ObjectType).SetRange(-1000, 1000);
+                    m_joystickDevice.GetObjectPropertiesById((int)instance.ObjectType).SetRange(-1000, 1000);
                 }
             }
         }
@@ -67,8 +67,8 @@ namespace SB_Joystick
         public static Primitive GetButton(Primitive Index)
         {
             js = m_joystickDevice.GetCurrentState();
-            bool b = js.GetButtons().ToArray()[Index];
-            if (b)
+            bool pressed = js.GetButtons().ToArray()[Index];
+            if (pressed)
                 return "True";
             else
                 return "False";
@@ -81,8 +81,8 @@ namespace SB_Joystick
         public static Primitive GetSlider(Primitive Index)
         {
             js = m_joystickDevice.GetCurrentState();
-            int[] sli = js.GetSliders();
-            return sli[Index];
+            int[] sliders = js.GetSliders();
+            return sliders[Index];
         }
         /// <summary>
         /// This method is used to fetch the current state of the PointOfView Controller.
@@ -93,8 +93,8 @@ namespace SB_Joystick
         {
             js = m_joystickDevice.GetCurrentState();
 
-            int[] pov = js.GetPointOfViewControllers();
-            return (pov[Index] == -1 ? -1 : pov[Index] / 100);
+            int[] povs = js.GetPointOfViewControllers();
+            return (povs[Index] == -1 ? -1 : povs[Index] / 100);
         }
         /// <summary>
         /// Gets current X position of the joystick.
